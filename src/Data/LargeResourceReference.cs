@@ -1,5 +1,4 @@
 using ElleLia.Core.Architecture.Data;
-using ElleLia.Helpers;
 using System;
 using UnityEngine;
 

@@ -36,7 +36,7 @@ namespace ElleLia.VF.LargeResources.Data
         private AK.Wwise.Event _throwHitEvent = null;
 
         // Properties
-        public override string ElementName => name.Replace("_", " ").Replace("Resource Type", "").Replace("Large Pickable Type", "").Replace("Large Resource Type", "").TrimEnd();
+        public override string ElementName => name.Replace("_", " ").Replace("Large Pickable Type", "").Replace("Large Resource Type", "").Replace("Resource Type", "").TrimEnd();
         /// <summary>
         /// An unset localized name falls back to the asset name.
         /// </summary>

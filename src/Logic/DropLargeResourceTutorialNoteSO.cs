@@ -1,7 +1,6 @@
 using ElleLia.Core.Architecture.Data;
 using ElleLia.VF.Tutorial.Notes.Logic;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.InputSystem;
 
 

@@ -13,7 +13,7 @@ namespace ElleLia.VF.LargeResources.Logic
     /// Rack that is deposited into and drawn from. Its contents are saved through
     /// ISavableObjectManager.
     /// </summary>
-    public interface ILargeResourceStorageObjectManager : IInteractableObjectManager, 
+    public interface ILargeResourceStorageObjectManager : ILogicManager<IObjectContainer>, IInteractableObjectManager, 
                                                           IDetectable, IInitializeElement, ISavableObjectManager
     {
         bool IsEmpty { get; }
@@ -37,5 +37,15 @@ namespace ElleLia.VF.LargeResources.Logic
         /// </summary>
         int GetFreeSpace(LargeResourceTypeSO p_largeResourceType);
         int GetSpace(LargeResourceTypeSO p_largeResourceType);
+
+        /// <summary>
+        /// Puts a large resource in the storage.
+        /// </summary> 
+        bool DepositResource(ILargeResourceObjectManager p_resourceManager, bool p_depositAll = false);
+
+        /// <summary>
+        /// Takes a large resource from the storage.
+        /// </summary>
+        void DrawResource(ILargeResourceObjectManager p_resourceManager, bool p_depositAll = false);
     }
 }

@@ -64,7 +64,7 @@ namespace ElleLia.VF.LargeResources.Logic
         /// <summary>
         /// Never refuses. Each call replaces the stored interaction with a new one.
         /// </summary>
-        public bool TryCreateInteraction(IInteractionObjectManager p_insitgator, RaycastHit p_hitData, out Interaction p_interaction)
+        public bool TryCreateInteraction(IInteractionObjectManager p_insitgator, RaycastHit p_hitData, out Interaction.Logic.Interaction p_interaction)
         {
             _interaction = new LargeResourceInteraction(p_insitgator, this);
             p_interaction = _interaction;

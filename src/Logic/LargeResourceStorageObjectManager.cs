@@ -5,7 +5,6 @@ using ElleLia.Core.Architecture.Data;
 using ElleLia.Core.Audio.Logic;
 using ElleLia.Core.Detection.Data;
 using ElleLia.Core.Save.Logic;
-using ElleLia.Helpers;
 using ElleLia.VF.Interaction.Data;
 using ElleLia.VF.Interaction.Logic;
 using ElleLia.VF.LargeResources.Data;
@@ -15,48 +14,6 @@ using UnityEngine;
 
 namespace ElleLia.VF.LargeResources.Logic
 {
-    /// <summary>
-    /// Storage rack holding one resource type at a time; the filled count also decides how many
-    /// child pieces are shown.
-    /// </summary>
-    public interface ILargeResourceStorageObjectManager : ILogicManager<IObjectContainer>, IInteractableObjectManager, IDetectable, ISavableObjectManager
-    {
-        #region Properties
-
-        public InteractionDefinitionSO InteractionDefinition { get; }
-
-        LargeResourceStorageRackConfigSO Config { get; }
-        new Transform DetectableTransform { get; }
-        new string InteractableName { get; }
-        new bool CanBeSelected { get; }
-        int CurrentAmount { get; }
-
-        #endregion Properties
-        #region Methods
-
-        void AssignToInteraction();
-
-        bool HasFreeSpace();
-
-        bool AddResource(LargeResourceTypeSO p_largeResourceType);
-        bool RemoveResource(LargeResourceTypeSO p_largeResourceType);
-        bool HasResource(LargeResourceTypeSO p_largeResourceType);
-        int GetFreeSpace(LargeResourceTypeSO p_largeResourceType);
-        int GetSpace(LargeResourceTypeSO p_largeResourceType);
-
-        /// <summary>
-        /// Puts a large resource in the storage.
-        /// </summary> 
-        bool DepositResource(ILargeResourceObjectManager p_resourceManager, bool p_depositAll = false);
-
-        /// <summary>
-        /// Takes a large resource from the storage.
-        /// </summary>
-        void DrawResource(ILargeResourceObjectManager p_resourceManager, bool p_depositAll = false);
-
-        #endregion Methods
-    }
-
     /// <summary>
     /// Shows stored pieces as children of the current type's container: child i is active exactly
     /// when i is below _currentCounter.

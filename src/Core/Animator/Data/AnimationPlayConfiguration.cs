@@ -1,0 +1,7 @@
+namespace ElleLia.Core.Animator.Data
+{
+    public struct AnimationPlayConfiguration
+    {
+        public PlaySetMode PlaySetMode;
+    }
+}

@@ -1,0 +1,10 @@
+namespace ElleLia.Core.Architecture.Data
+{
+    /// <summary>
+    /// Called when the object is destroyed.
+    /// </summary>
+    public interface IDisposeElement
+    {
+        void DisposeElement();
+    }
+}

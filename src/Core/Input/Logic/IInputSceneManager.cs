@@ -1,0 +1,7 @@
+namespace ElleLia.Core.Input.Logic
+{
+    public interface IInputSceneManager
+    {
+        GameplayInputLayout GameplayInputLayout { get; }
+    }
+}
