@@ -1,10 +1,16 @@
 using System;
 using System.Linq;
+using ElleLia.Core.Animator.Logic;
 using ElleLia.Core.Architecture.Data;
 using ElleLia.Core.Architecture.Logic;
+using ElleLia.VF.Interaction.Logic;
+using ElleLia.VF.Items.Data;
+using ElleLia.VF.Items.Inventory.Equipment.Logic;
 using ElleLia.VF.LargeResources.Data;
 using ElleLia.VF.LargeResources.Logic;
+using ElleLia.VF.Tutorial.Notes.Logic;
 using UnityEngine;
+using UnityEngine.InputSystem;
 
 namespace ElleLia.Example
 {
@@ -15,12 +21,115 @@ namespace ElleLia.Example
     public static class Program
     {
         private static ExampleScene _scene;
+        private static LargeResourcePlayerManager _player;
 
         public static void Main()
         {
             _scene = ExampleScene.Load();
             _scene.Start();
             PrintInstalledScene();
+
+            _player = ExampleScene.Get<LargeResourcePlayerManager>(_scene.Player);
+            _player.OnStartCarrying += () => Console.WriteLine("Player: OnStartCarrying");
+            _player.OnEndCarrying += () => Console.WriteLine("Player: OnEndCarrying");
+            _player.OnTakingAnimationEnd += () => Console.WriteLine("Player: OnTakingAnimationEnd");
+            _player.OnPlayerDropResource += () => Console.WriteLine("Player: OnPlayerDropResource");
+            CarryJobs();
+        }
+
+        private static void CarryJobs()
+        {
+            Title("Pick up");
+            _scene.Aim(_scene.Logs[0]);
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            PrintResource(_scene.Logs[0]);
+            PrintCarrier(_scene.Player);
+            Console.WriteLine($"Drop key while the pick animation plays (IsTaking {_player.IsTaking}):");
+            ExampleScene.Tap(ExampleScene.DropKey);
+            PrintCarrier(_scene.Player);
+
+            Title("Stack and full");
+            _scene.Aim(_scene.Logs[1]);
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            _scene.Aim(_scene.Logs[2]);
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            PrintCarrier(_scene.Player);
+
+            Title("Swap");
+            _scene.Aim(_scene.Stones[0]);
+            Console.WriteLine("Press at a stone:");
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            PrintCarrier(_scene.Player);
+            Console.WriteLine("Hold at the stone:");
+            ExampleScene.Hold(ExampleScene.InteractKey);
+            PrintCarrier(_scene.Player);
+            PrintResource(_scene.Logs[0]);
+            _scene.Aim(_scene.Stones[1]);
+            Console.WriteLine("Hold at another stone (the press takes it, the hold is refused):");
+            ExampleScene.Hold(ExampleScene.InteractKey);
+            PrintCarrier(_scene.Player);
+
+            Title("Throw");
+            InputSystem.SetValue(ExampleScene.MoveStick, new Vector2(0f, 1f));
+            Console.WriteLine($"Drop key while moving forward, camera forward {Camera.main.transform.forward}:");
+            ExampleScene.Tap(ExampleScene.DropKey);
+            PrintResource(_scene.Stones[1]);
+            InputSystem.SetValue(ExampleScene.MoveStick, new Vector2(0f, 0f));
+            Console.WriteLine("Drop key for the last piece, standing:");
+            ExampleScene.Tap(ExampleScene.DropKey);
+            ExampleScene.Frames(0.3f);
+            PrintResource(_scene.Stones[0]);
+            PrintCarrier(_scene.Player);
+
+            Title("Equip rules");
+            EquipmentPlayerManager equipment = ExampleScene.Get<EquipmentPlayerManager>(_scene.Player);
+            _scene.Aim(_scene.Logs[0]);
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            Console.WriteLine($"Carrying, empty hands: equip Axe {equipment.Equip(new Item("Axe"))}");
+            ExampleScene.Frames(0.5f);
+            ExampleScene.Tap(ExampleScene.DropKey);
+            Console.WriteLine($"Not carrying: equip Axe {equipment.Equip(new Item("Axe"))}, Torch in the second hand {equipment.Equip(new Item("Torch"), true)}");
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            Console.WriteLine($"Carrying, both hands full: equip Saw {equipment.Equip(new Item("Saw"))}");
+
+            Title("Hit sound");
+            Console.WriteLine("Hard hit (impulse 1):");
+            _scene.Logs[2].SendMessage("OnCollisionEnter", new Collision { impulse = new Vector3(0f, 1f, 0f) });
+            Console.WriteLine("Soft hit (impulse 0.5):");
+            _scene.Logs[2].SendMessage("OnCollisionEnter", new Collision { impulse = new Vector3(0f, 0.5f, 0f) });
+
+            Title("Non-player carrier");
+            InteractionObjectManager porter = ExampleScene.Get<InteractionObjectManager>(_scene.Carrier);
+            ILargeResourceObjectManager porterCarrier = ExampleScene.Get<ILargeResourceObjectManager>(_scene.Carrier);
+            porter.Interact(ExampleScene.Get<IInteractableObjectManager>(_scene.Logs[1]), default);
+            porter.Interact(ExampleScene.Get<IInteractableObjectManager>(_scene.Logs[2]), default);
+            PrintCarrier(_scene.Carrier);
+            porterCarrier.DropResource();
+            PrintCarrier(_scene.Carrier);
+            porter.Interact(ExampleScene.Get<IInteractableObjectManager>(_scene.Logs[2]), default);
+            porterCarrier.DropAllResources();
+            PrintCarrier(_scene.Carrier);
+        }
+
+        private static void PrintResource(GameObject p_resource)
+        {
+            Rigidbody body = p_resource.GetComponent<Rigidbody>();
+            Console.WriteLine($"{p_resource.name}: on {p_resource.transform.parent?.name ?? "the ground"} at {p_resource.transform.localPosition}, "
+                + $"collisions {body.detectCollisions}, constraints {body.constraints}, shadow {p_resource.GetComponentInChildren<Renderer>().shadowCastingMode}, velocity {body.velocity}");
+        }
+
+        private static void PrintCarrier(GameObject p_carrier)
+        {
+            ILargeResourceObjectManager carrier = ExampleScene.Get<ILargeResourceObjectManager>(p_carrier);
+            string carried = string.Join(", ", carrier.GetAllResources().Select(resource => resource.GO.name));
+            Console.Write($"{p_carrier.name}: carrying {carrier.IsCarrying} ({carrier.CurrentType?.Name ?? "nothing"}: {carried})");
+            if (p_carrier == _scene.Player)
+            {
+                EquipmentPlayerManager equipment = ExampleScene.Get<EquipmentPlayerManager>(p_carrier);
+                Console.Write($", animation set {ExampleScene.Get<AnimatorObjectManager>(p_carrier).CurrentSet?.name ?? "none"}, "
+                    + $"tools shown {equipment.IsToolInHandShown}, notes {_scene.Container.GetElement<TutorialNotesSceneManager>().Notes.Count}");
+            }
+            Console.WriteLine();
         }
 
         private static void Title(string p_title)

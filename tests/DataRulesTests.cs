@@ -12,15 +12,8 @@ namespace ElleLia.Tests
     /// <summary>
     /// The data rules the jobs rest on, and the scene as installed.
     /// </summary>
-    public class DataRulesTests
+    public class DataRulesTests : SceneTest
     {
-        private readonly ExampleScene _scene = ExampleScene.Load();
-
-        public DataRulesTests()
-        {
-            _scene.Start();
-        }
-
         [Fact]
         public void SlotsAndBonesComeFromTheDefaultsOrTheTypesOverride()
         {
