@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using ElleLia.Core.Animator.Logic;
 using ElleLia.Core.Architecture.Data;
@@ -8,6 +9,7 @@ using ElleLia.VF.Items.Data;
 using ElleLia.VF.Items.Inventory.Equipment.Logic;
 using ElleLia.VF.LargeResources.Data;
 using ElleLia.VF.LargeResources.Logic;
+using ElleLia.VF.Save.Logic;
 using ElleLia.VF.Tutorial.Notes.Logic;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -35,6 +37,103 @@ namespace ElleLia.Example
             _player.OnTakingAnimationEnd += () => Console.WriteLine("Player: OnTakingAnimationEnd");
             _player.OnPlayerDropResource += () => Console.WriteLine("Player: OnPlayerDropResource");
             CarryJobs();
+            StorageJobs();
+        }
+
+        private static void StorageJobs()
+        {
+            ILargeResourceStorageObjectManager rack = ExampleScene.Get<ILargeResourceStorageObjectManager>(_scene.Rack);
+            rack.OnDeposit += resource => Console.WriteLine($"Rack: OnDeposit {resource.GO.name}");
+            rack.OnDraw += resource => Console.WriteLine($"Rack: OnDraw {resource.GO.name}");
+
+            Title("Deposit");
+            _scene.Aim(_scene.Logs[1]);
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            PrintCarrier(_scene.Player);
+            _scene.Aim(_scene.Rack);
+            Console.WriteLine("Store key at the rack:");
+            ExampleScene.Tap(ExampleScene.StoreKey);
+            PrintRack();
+            _scene.Aim(_scene.Logs[2]);
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            _scene.Aim(_scene.Rack);
+            Console.WriteLine("Store key held at the rack:");
+            ExampleScene.Hold(ExampleScene.StoreKey);
+            PrintRack();
+            PrintCarrier(_scene.Player);
+            Console.WriteLine($"Log_2 and Log_3 left the world: {!UnityEngine.Object.FindObjectsOfType<ObjectInstaller>().Any(installer => installer.name == "Log_2" || installer.name == "Log_3")}");
+            _scene.Aim(_scene.Crate);
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            _scene.Aim(_scene.Rack);
+            Console.WriteLine("Store key with a crate, which the rack does not accept:");
+            ExampleScene.Tap(ExampleScene.StoreKey);
+            PrintRack();
+            _player.DropAllResources();
+
+            Title("Draw");
+            Console.WriteLine("Interact key at the rack:");
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            PrintRack();
+            PrintCarrier(_scene.Player);
+            rack.AddResource(_scene.LogType);
+            Console.WriteLine("Store key at the full rack:");
+            ExampleScene.Tap(ExampleScene.StoreKey);
+            PrintRack();
+            Console.WriteLine("Interact key at the rack:");
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            Console.WriteLine("Interact key at the rack, carrying all the player can:");
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            PrintRack();
+            PrintCarrier(_scene.Player);
+            _player.DropAllResources();
+            Console.WriteLine("Interact key held at the rack:");
+            ExampleScene.Hold(ExampleScene.InteractKey);
+            PrintRack();
+            PrintCarrier(_scene.Player);
+            _player.DropAllResources();
+            Console.WriteLine("Interact key at the empty rack:");
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            PrintCarrier(_scene.Player);
+
+            Title("The porter at the rack");
+            rack.AddResource(_scene.LogType);
+            InteractionObjectManager porter = ExampleScene.Get<InteractionObjectManager>(_scene.Carrier);
+            Console.WriteLine($"Porter, empty-handed, interacts: {porter.Interact(rack, default)}");
+            PrintRack();
+            PrintCarrier(_scene.Carrier);
+            Console.WriteLine($"Porter, carrying, interacts: {porter.Interact(rack, default)}");
+            PrintRack();
+            PrintCarrier(_scene.Carrier);
+
+            Title("The rack's calls");
+            Console.WriteLine($"HasResource(Log) {rack.HasResource(_scene.LogType)}, HasFreeSpace() {rack.HasFreeSpace()}, GetFreeSpace(Log) {rack.GetFreeSpace(_scene.LogType)}, "
+                + $"GetFreeSpace(Stone) {rack.GetFreeSpace(_scene.StoneType)}, GetSpace(Stone) {rack.GetSpace(_scene.StoneType)}, GetSpace(Crate) {rack.GetSpace(_scene.CrateType)}");
+            Console.WriteLine($"RemoveResource(Log) {rack.RemoveResource(_scene.LogType)}, then RemoveResource(Log) {rack.RemoveResource(_scene.LogType)}");
+            PrintRack();
+            Console.WriteLine($"AddResource(Crate) {rack.AddResource(_scene.CrateType)}, AddResource(Stone) {rack.AddResource(_scene.StoneType)} twice {rack.AddResource(_scene.StoneType)}, "
+                + $"then again {rack.AddResource(_scene.StoneType)}");
+            PrintRack();
+            Console.WriteLine($"HasResource(Stone) {rack.HasResource(_scene.StoneType)}, HasFreeSpace() {rack.HasFreeSpace()}, GetFreeSpace(Stone) {rack.GetFreeSpace(_scene.StoneType)}, GetFreeSpace(Log) {rack.GetFreeSpace(_scene.LogType)}");
+
+            Title("Save and load");
+            string path = Path.Combine(Path.GetTempPath(), "large_resources_example.save");
+            SaveSceneManager saves = _scene.Container.GetElement<SaveSceneManager>();
+            saves.Save(path);
+            Console.WriteLine($"Saved: {File.ReadAllText(path)}");
+            rack.RemoveResource(_scene.StoneType);
+            PrintRack();
+            saves.Load(path);
+            Console.WriteLine("Loaded:");
+            PrintRack();
+            rack.RemoveResource(_scene.StoneType);
+            rack.RemoveResource(_scene.StoneType);
+            saves.Save(path);
+            Console.WriteLine($"Saved the empty rack: {File.ReadAllText(path)}");
+            _scene = ExampleScene.Load();
+            _scene.Start();
+            _scene.Container.GetElement<SaveSceneManager>().Load(path);
+            Console.WriteLine("Loaded into the scene loaded anew:");
+            PrintRack();
         }
 
         private static void CarryJobs()
