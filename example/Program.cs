@@ -4,6 +4,7 @@ using System.Linq;
 using ElleLia.Core.Animator.Logic;
 using ElleLia.Core.Architecture.Data;
 using ElleLia.Core.Architecture.Logic;
+using ElleLia.Core.UI.Data;
 using ElleLia.VF.Interaction.Logic;
 using ElleLia.VF.Items.Data;
 using ElleLia.VF.Items.Inventory.Equipment.Logic;
@@ -12,7 +13,9 @@ using ElleLia.VF.LargeResources.Logic;
 using ElleLia.VF.Save.Logic;
 using ElleLia.VF.Tutorial.Notes.Logic;
 using UnityEngine;
+using TMPro;
 using UnityEngine.InputSystem;
+using UnityEngine.UI;
 
 namespace ElleLia.Example
 {
@@ -38,6 +41,77 @@ namespace ElleLia.Example
             _player.OnPlayerDropResource += () => Console.WriteLine("Player: OnPlayerDropResource");
             CarryJobs();
             StorageJobs();
+            PromptJobs();
+        }
+
+        private static void PromptJobs()
+        {
+            _player = ExampleScene.Get<LargeResourcePlayerManager>(_scene.Player);
+            Title("Pick-up prompt");
+            _scene.Aim(_scene.Stones[0]);
+            ExampleScene.Tap(ExampleScene.InteractKey);
+            foreach (GameObject target in new[] { _scene.Logs[0], _scene.Stones[1] })
+            {
+                _scene.Aim(target);
+                Console.WriteLine($"Aimed at {target.name}, carrying {_player.CurrentType.Name}:");
+                PrintPanels();
+                InputSystem.Press(ExampleScene.InteractKey);
+                ExampleScene.Frames(0.2f);
+                Console.Write("Interact key held for 0.2 s: ");
+                PrintPanels();
+                ExampleScene.Frames(0.3f);
+                InputSystem.Release(ExampleScene.InteractKey);
+                ExampleScene.Frames(0.1f);
+            }
+            _scene.Aim(_scene.Stones[0]);
+            InputSystem.Press(ExampleScene.InteractKey);
+            ExampleScene.Frames(0.2f);
+            Console.Write($"Aimed at {_scene.Stones[0].name} of the carried type, interact key held for 0.2 s: ");
+            PrintPanels();
+            InputSystem.Release(ExampleScene.InteractKey);
+            ExampleScene.Frames(0.1f);
+
+            Title("Storage prompt");
+            _scene.Aim(_scene.Rack);
+            PrintPanels();
+            InputSystem.Press(ExampleScene.StoreKey);
+            ExampleScene.Frames(0.2f);
+            Console.Write("Store key held for 0.2 s: ");
+            PrintPanels();
+            InputSystem.Release(ExampleScene.StoreKey);
+            ExampleScene.Frames(0.1f);
+            _scene.Aim(null);
+            InputSystem.Press(ExampleScene.InteractKey);
+            ExampleScene.Frames(0.1f);
+            Console.Write("Aimed away, interact key held for 0.1 s: ");
+            PrintPanels();
+            _scene.Aim(_scene.Rack);
+            Console.Write("Aimed at the rack again, mid-hold: ");
+            PrintPanels();
+            ExampleScene.Frames(0.1f);
+            Console.Write("0.1 s later: ");
+            PrintPanels();
+            InputSystem.Release(ExampleScene.InteractKey);
+        }
+
+        private static void PrintPanels()
+        {
+            string Text(UiElement p_panel, string p_name) => p_panel.GetReference<TextMeshProUGUI>(p_name).text;
+            string Fill(UiElement p_panel, string p_name) => p_panel.GetReference<Image>(p_name).fillAmount.ToString("F2");
+
+            UiElement pickUp = _scene.PickUpPanel;
+            UiElement storage = _scene.StoragePanel;
+            if (pickUp.gameObject.activeSelf)
+            {
+                Console.WriteLine($"Pick-up panel: '{Text(pickUp, "Interaction_Label")}' [{Text(pickUp, "Interaction_Key")}] {Text(pickUp, "Interaction_Action")}, fill {Fill(pickUp, "Interaction_Fill")}");
+            }
+            if (Text(storage, "Header") == "")
+            {
+                return;
+            }
+            Console.Write(storage.gameObject.activeSelf ? $"Storage panel: '{Text(storage, "Header")}'" : "Storage panel hidden, kept");
+            Console.WriteLine($" [{Text(storage, "Positive_Label")}] {Text(storage, "Positive_Text")} fill {Fill(storage, "Positive_Fill")}, "
+                + $"[{Text(storage, "Negative_Label")}] {Text(storage, "Negative_Text")} fill {Fill(storage, "Negative_Fill")}");
         }
 
         private static void StorageJobs()

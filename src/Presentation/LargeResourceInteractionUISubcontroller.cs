@@ -42,10 +42,6 @@ namespace ElleLia.VF.LargeResources.Presentation
 
         
         
-        /// <summary>
-        /// Subscribes to the hold progress of input index 1 once here. Disable unsubscribes it and
-        /// Setup never subscribes again, so after a Disable the fill stops updating.
-        /// </summary>
         public void Initialize(UiElement p_uiElement, ISceneContainer p_container)
         {
             _coroutinesManager = p_container.Project.GetElement<ICoroutinesProjectManager>();
@@ -59,12 +55,11 @@ namespace ElleLia.VF.LargeResources.Presentation
             _keyText = p_uiElement.GetReference<TextMeshProUGUI>("Interaction_Key");
             _actionText = p_uiElement.GetReference<TextMeshProUGUI>("Interaction_Action");
             _fillImage = p_uiElement.GetReference<Image>("Interaction_Fill");
-
-            ((HoldInputController)_interactionManager.GetInputController(_interactionDefinition.Inputs[1])).OnHoldProgress += HoldProgressHandler;
         }
 
         /// <summary>
         /// A target that is not a large resource leaves the previous labels and _isSetUp untouched.
+        /// Otherwise the hold progress of input index 1 is subscribed here, once, until Disable.
         /// </summary>
         public void Setup(IInteractableObjectManager p_interactable, RaycastHit p_raycastHit)
         {
@@ -79,6 +74,10 @@ namespace ElleLia.VF.LargeResources.Presentation
             _actionText.text = _interactionDefinition.GetInteractionText(0);
             // Starts empty so no fill from an earlier target is carried over.
             _fillImage.fillAmount = 0;
+
+            HoldInputController holdController = (HoldInputController)_interactionManager.GetInputController(_interactionDefinition.Inputs[1]);
+            holdController.OnHoldProgress -= HoldProgressHandler;
+            holdController.OnHoldProgress += HoldProgressHandler;
 
             _isSetUp = true;
         }
