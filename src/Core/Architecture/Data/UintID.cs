@@ -13,6 +13,7 @@ namespace ElleLia.Core.Architecture.Data
         [SerializeField, JsonInclude]
         private uint _value;
 
+        [JsonIgnore]
         public uint Value => _value;
 
         public UintID(uint p_value)
