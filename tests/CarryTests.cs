@@ -163,6 +163,14 @@ namespace ElleLia.Tests
             porter.DropAllResources();
             Assert.False(porter.IsCarrying);
             Assert.Null(_scene.Logs[0].transform.parent);
+
+            // Another type drops what is carried, and later pieces of that type stack on it.
+            interactions.Interact(ExampleScene.Get<IInteractableObjectManager>(_scene.Logs[0]), default);
+            interactions.Interact(ExampleScene.Get<IInteractableObjectManager>(_scene.Stones[0]), default);
+            interactions.Interact(ExampleScene.Get<IInteractableObjectManager>(_scene.Stones[1]), default);
+            Assert.Null(_scene.Logs[0].transform.parent);
+            Assert.Same(_scene.StoneType, porter.CurrentType);
+            Assert.Equal(2, porter.GetAllResources().Length);
         }
     }
 }

@@ -67,7 +67,16 @@ namespace ElleLia.Tests
             Assert.True(_rack.IsEmpty);
             _player.DropAllResources();
 
+            // Holding the store key with stones at a rack of logs stores none of them.
             _rack.AddResource(_scene.LogType);
+            Press(_scene.Stones[0], ExampleScene.InteractKey);
+            _scene.Aim(_scene.Rack);
+            ExampleScene.Hold(ExampleScene.StoreKey);
+            Assert.Equal(1, _rack.CurrentAmount);
+            Assert.Same(_scene.LogType, _rack.CurrentType);
+            Assert.True(_player.IsCarrying);
+            _player.DropAllResources();
+
             _rack.AddResource(_scene.LogType);
             _rack.AddResource(_scene.LogType);
             Press(_scene.Logs[0], ExampleScene.InteractKey);
@@ -108,6 +117,14 @@ namespace ElleLia.Tests
             _player.DropAllResources();
             Press(_scene.Rack, ExampleScene.InteractKey);
             Assert.False(_player.IsCarrying);
+
+            // Holding the take key with a stone at a rack of logs swaps the stone for the logs.
+            _rack.AddResource(_scene.LogType);
+            Press(_scene.Stones[0], ExampleScene.InteractKey);
+            _scene.Aim(_scene.Rack);
+            ExampleScene.Hold(ExampleScene.InteractKey);
+            Assert.Same(_scene.LogType, _player.CurrentType);
+            Assert.Null(_scene.Stones[0].transform.parent);
         }
 
         [Fact]
@@ -127,6 +144,8 @@ namespace ElleLia.Tests
             Assert.Equal(3, _rack.GetSpace(_scene.LogType));
 
             Assert.True(_rack.RemoveResource(_scene.StoneType));
+            Assert.False(_rack.AddResource(_scene.LogType));
+            Assert.False(_rack.RemoveResource(_scene.LogType));
             Assert.Equal(1, _rack.GetFreeSpace(_scene.StoneType));
             Assert.True(_rack.RemoveResource(_scene.StoneType));
             Assert.True(_rack.IsEmpty);

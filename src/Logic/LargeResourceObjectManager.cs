@@ -103,11 +103,11 @@ namespace ElleLia.VF.LargeResources.Logic
 
         public bool TakeResource(ILargeResourceInteractableManager p_resourceManager)
         {
-            // A different type rebuilds the slots and frees them all without detaching the
-            // resources already held. Only the flags reset, while the held objects stay parented
-            // to the bones.
+            // A different type drops the resources already held, which ends carrying, and then
+            // rebuilds the slots for the new type's bones.
             if (p_resourceManager.Type != _currentType)
             {
+                DropAllResources();
                 ReloadSlots(_config.GetTypeBones(p_resourceManager.Type));
             }
             

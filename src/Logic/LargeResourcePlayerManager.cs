@@ -69,7 +69,7 @@ namespace ElleLia.VF.LargeResources.Logic
             _movementManager = Container.GetElement<IMovementPlayerManager>(true);
             _playerEquipment = Container.GetElement<IEquipmentPlayerManager>(true);
             // Tools may be shown in hand only while no slot is occupied.
-            _playerEquipment.OnCanShowToolsInHand += () => GetOccupiedSlotsLength() <= 0;
+            _playerEquipment.OnCanShowToolsInHand += CanShowToolsInHandHandler;
 
             _interactionManager = Container.GetElement<IInteractionPlayerManager>(true);
             _interactionManager.CanInteract += CanInteractHandler;
@@ -85,6 +85,7 @@ namespace ElleLia.VF.LargeResources.Logic
         {
             base.DisposeElement();
 
+            _playerEquipment.OnCanShowToolsInHand -= CanShowToolsInHandHandler;
             _interactionManager.CanInteract -= CanInteractHandler;
 
             _inputSceneManager.GameplayInputLayout.LargeResourceDrop.OnPerformed -= DropCommandHandler;
@@ -117,6 +118,11 @@ namespace ElleLia.VF.LargeResources.Logic
             }
 
             TakeResource(p_resourceManager);
+        }
+
+        private bool CanShowToolsInHandHandler()
+        {
+            return GetOccupiedSlotsLength() <= 0;
         }
 
         private bool CanInteractHandler()

@@ -137,10 +137,10 @@ namespace ElleLia.VF.LargeResources.Logic
             bool depositAllFlag = resource.WantsToDepositAll();
 
             // When the carried type differs from the stored type, the interaction is only allowed
-            // for deposit-all.
+            // to draw all; the rack does not take another kind.
             if (resource.CurrentType != null && _currentType != null && _currentType.Type != resource.CurrentType)
             {
-                if (!depositAllFlag) //Doesn't need to deposit all, so only can deposit one kind
+                if (!depositAllFlag || depositFlag)
                 {
                     return false;
                 }
@@ -216,13 +216,13 @@ namespace ElleLia.VF.LargeResources.Logic
         }
 
         /// <summary>
-        /// Config type index and data index must match; an unknown type keeps the current type, and
-        /// only clears it if the rack is empty.
+        /// Config type index and data index must match; an unknown type, or another type while the
+        /// rack holds pieces, keeps the current type, and an unknown one clears it if the rack is empty.
         /// </summary>
         private void UpdateCurrentType(LargeResourceTypeSO p_resourceType)
         {
             int index = _config.GetTypeIndex(p_resourceType);
-            if (index < 0)
+            if (index < 0 || (_currentCounter > 0 && _config.Types[index] != _currentType))
             {
                 if (_currentCounter <= 0)
                 {
@@ -247,7 +247,7 @@ namespace ElleLia.VF.LargeResources.Logic
         /// </summary>
         public bool AddResource(LargeResourceTypeSO p_largeResourceType)
         {
-            if (!CheckResourceType(p_largeResourceType))
+            if (!CheckResourceType(p_largeResourceType) || !(IsEmpty || HasResource(p_largeResourceType)))
             {
                 return false;
             }
@@ -271,7 +271,7 @@ namespace ElleLia.VF.LargeResources.Logic
         /// </summary> 
         public bool RemoveResource(LargeResourceTypeSO p_largeResourceType)
         {
-            if (!CheckResourceType(p_largeResourceType))
+            if (!CheckResourceType(p_largeResourceType) || !(IsEmpty || HasResource(p_largeResourceType)))
             {
                 return false;
             }
@@ -497,6 +497,8 @@ namespace ElleLia.VF.LargeResources.Logic
 
             LargeResourceTypeSO type = Container.Scene.Project.Databases.GetDatabaseElement<LargeResourceTypeSO>(typeID);
 
+            // The saved type replaces whatever the rack holds now.
+            ChangeCounterValue(0);
             UpdateCurrentType(type);
 
             // Shows the first counter children and hides the rest up to MaxCapacity; the container
