@@ -46,6 +46,6 @@ namespace ElleLia.VF.LargeResources.Logic
         /// <summary>
         /// Takes a large resource from the storage.
         /// </summary>
-        void DrawResource(ILargeResourceObjectManager p_resourceManager, bool p_depositAll = false);
+        void DrawResource(ILargeResourceObjectManager p_resourceManager, bool p_drawAll = false);
     }
 }

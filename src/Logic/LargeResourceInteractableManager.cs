@@ -64,9 +64,9 @@ namespace ElleLia.VF.LargeResources.Logic
         /// <summary>
         /// Never refuses. Each call replaces the stored interaction with a new one.
         /// </summary>
-        public bool TryCreateInteraction(IInteractionObjectManager p_insitgator, RaycastHit p_hitData, out Interaction.Logic.Interaction p_interaction)
+        public bool TryCreateInteraction(IInteractionObjectManager p_instigator, RaycastHit p_hitData, out Interaction.Logic.Interaction p_interaction)
         {
-            _interaction = new LargeResourceInteraction(p_insitgator, this);
+            _interaction = new LargeResourceInteraction(p_instigator, this);
             p_interaction = _interaction;
             return true;
         }

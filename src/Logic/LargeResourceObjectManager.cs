@@ -123,8 +123,8 @@ namespace ElleLia.VF.LargeResources.Logic
             freeSlot.IsFree = false;
             freeSlot.ResourceManager = p_resourceManager;
             
-            Transform p_resourceTransform = p_resourceManager.Container.GameObject.transform;
-            AttachResourceTransform(_currentBones[freeSlot.Index], p_resourceTransform);
+            Transform resourceTransform = p_resourceManager.Container.GameObject.transform;
+            AttachResourceTransform(_currentBones[freeSlot.Index], resourceTransform);
             
             // Carry state, the equip hook and the audio switch are set only on the first resource.
             // Later pickups reuse them.
@@ -157,8 +157,8 @@ namespace ElleLia.VF.LargeResources.Logic
             slot.IsFree = true;
             slot.ResourceManager = null;
 
-            Transform p_resourceTransform = p_resourceManager.Container.GameObject.transform;
-            DetachResourceTransform(p_resourceTransform);
+            Transform resourceTransform = p_resourceManager.Container.GameObject.transform;
+            DetachResourceTransform(resourceTransform);
             
             OnDropResource(p_resourceManager);
             

@@ -41,7 +41,7 @@ namespace ElleLia.VF.LargeResources.Logic
 
         private bool _wantsDeposit = false;
 
-        private bool _fistTime = true;
+        private bool _firstTime = true;
 
         //Events
 
@@ -131,9 +131,9 @@ namespace ElleLia.VF.LargeResources.Logic
             // through WantsToDeposit.
             _wantsDeposit = _interactionManager.CommandIndex > 1;
 
-            if (_interactionManager.SelectedInteractable is ILargeResourceInteractableManager largeResourceInteraction)
+            if (_interactionManager.SelectedInteractable is ILargeResourceInteractableManager resourceManager)
             {
-                return CanInteractWithLargeResource(largeResourceInteraction);
+                return CanInteractWithLargeResource(resourceManager);
             }
 
             return true;
@@ -224,9 +224,9 @@ namespace ElleLia.VF.LargeResources.Logic
 
             base.OnTakeResource(p_resourceManager);
 
-            if (_fistTime)
+            if (_firstTime)
             {
-                _fistTime = false;
+                _firstTime = false;
                 _tutorialNotesManager.CreateNote(_dropLargeResourceTutorialNote);
             }
         }

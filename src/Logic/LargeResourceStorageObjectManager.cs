@@ -116,29 +116,29 @@ namespace ElleLia.VF.LargeResources.Logic
 
         #region Interaction
 
-        public bool TryCreateInteraction(IInteractionObjectManager p_insitgator, RaycastHit p_hitData, out Interaction.Logic.Interaction p_interaction)
+        public bool TryCreateInteraction(IInteractionObjectManager p_instigator, RaycastHit p_hitData, out Interaction.Logic.Interaction p_interaction)
         {
             p_interaction = null;
 
-            ILargeResourceObjectManager resource = p_insitgator.Container.GetElement<ILargeResourceObjectManager>(false);
-            if (resource == null)
+            ILargeResourceObjectManager resourceManager = p_instigator.Container.GetElement<ILargeResourceObjectManager>(false);
+            if (resourceManager == null)
             {
                 return false;
             }
 
             // A null type (player carrying nothing) is allowed, so an empty-handed player can
             // draw.
-            if (!CheckResourceType(resource.CurrentType))
+            if (!CheckResourceType(resourceManager.CurrentType))
             {
                 return false;
             }
 
-            bool depositFlag = resource.WantsToDeposit();
-            bool depositAllFlag = resource.WantsToDepositAll();
+            bool depositFlag = resourceManager.WantsToDeposit();
+            bool depositAllFlag = resourceManager.WantsToDepositAll();
 
             // When the carried type differs from the stored type, the interaction is only allowed
             // to draw all; the rack does not take another kind.
-            if (resource.CurrentType != null && _currentType != null && _currentType.Type != resource.CurrentType)
+            if (resourceManager.CurrentType != null && _currentType != null && _currentType.Type != resourceManager.CurrentType)
             {
                 if (!depositAllFlag || depositFlag)
                 {
@@ -153,7 +153,7 @@ namespace ElleLia.VF.LargeResources.Logic
 
             // The interaction is stored so FinishInteraction can read it; it is cleared there,
             // which makes the rack selectable again.
-            _interaction = new LargeResourceStorageInteraction(p_insitgator, this)
+            _interaction = new LargeResourceStorageInteraction(p_instigator, this)
             {
                 Deposit = depositFlag,
                 DepositAll = depositAllFlag
@@ -170,18 +170,18 @@ namespace ElleLia.VF.LargeResources.Logic
 
         private void FinishInteraction()
         {
-            ILargeResourceObjectManager resource = _interaction.Instigator.Container.GetElement<ILargeResourceObjectManager>(true);
+            ILargeResourceObjectManager resourceManager = _interaction.Instigator.Container.GetElement<ILargeResourceObjectManager>(true);
             // Switches to the carried type's data entry before acting; with nothing carried the
             // current type stays, unless the rack is empty.
-            UpdateCurrentType(resource.CurrentType);
+            UpdateCurrentType(resourceManager.CurrentType);
 
             if (_interaction.Deposit)
             {
-                DepositResource(resource, _interaction.DepositAll);
+                DepositResource(resourceManager, _interaction.DepositAll);
             }
             else
             {
-                DrawResource(resource, _interaction.DepositAll);
+                DrawResource(resourceManager, _interaction.DepositAll);
             }
 
             _interaction.FinishInteraction();
